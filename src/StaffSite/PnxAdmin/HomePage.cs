@@ -57,6 +57,7 @@ table.LogTable th, table.LogTable td {
 <dt><button id='AdminLogout'>Log out</button></dt> 
 <dt><button id='AdminCopy'>Copy PnxRetro files</dt>
 <dt><button id='LoveCopy' disabled>Copy Main to Love</dt>
+<dt><button id='ShowLogs'>Show logs</button></dt>
 </dl>
 <xmp id='CopyOut'></xmp>
 ";
@@ -68,7 +69,7 @@ table.LogTable th, table.LogTable td {
         {
             _div = div;
 
-            MyCss.AddStyleOnce(typeof(AdminPop).FullName, Css);
+            MyCss.AddStyleOnce(typeof(HomePage).FullName, Css);
             ProtectAdmin();
         }
 

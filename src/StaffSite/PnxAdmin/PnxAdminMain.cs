@@ -40,6 +40,8 @@ namespace PnxAdmin
                 }
             });
         }
+
+        public static void Main() { }
         #endregion
     }
 }
