@@ -5,7 +5,7 @@ const { chromium } = require('playwright-core');
 Object.assign(process.env, { PORT: 8417, ADMIN_PASSWORD: 'pw', PUBLISHED: '/tmp/pnxadmin.html' });
 require('./stubs/site.js');
 const site = 'http://127.0.0.1:8417';
-const errors = ['Uncaught Error: second', 'Uncaught Error: first'];
+const errors = ['Uncaught Error: <i>second</i>', 'Uncaught Error: first'];
 let browser, page;
 
 before(async () => page = await (browser = await chromium.launch({ executablePath: '/usr/bin/chromium', args: ['--no-sandbox'] })).newPage());
@@ -21,6 +21,7 @@ test('login asks again after an empty password', async () => {
   await page.fill('#BrowserUserPw', 'pw');
   await page.click('text=OK');
   await wait('#AdminCopy');
+  assert.ok(!await page.evaluate('localStorage.AdminPassword'));
 });
 
 test('copy PnxRetro files shows the output', async () => {
@@ -43,7 +44,7 @@ test('republish stores the page', async () => {
 test('logs page lists the errors thrown, newest first', async () => {
   await page.goto(site + '/logs.html');
   await wait('text=local error logs empty');
-  for (const msg of ['first', 'second']) await page.addScriptTag({ content: `throw new Error('${msg}')` });
+  for (const msg of ['first', '<i>second</i>']) await page.addScriptTag({ content: `throw new Error('${msg}')` });
   await page.reload();
   await wait('table.LogTable');
   assert.deepEqual(await texts('th'), ['time', 'msg']);

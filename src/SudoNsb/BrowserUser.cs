@@ -15,7 +15,7 @@ namespace SudoNsb
         public static string AdminPassword = GetItem("AdminPassword");
 
         public static void RetrieveSession(Action<object> fn) =>
-            jQuery.GetJson("/files/pnx/App/session.php?password=" + (AdminPassword ?? "").EncodeUriComponent(),
+            jQuery.Post("/files/pnx/App/session.php", "password=" + (AdminPassword ?? "").EncodeUriComponent(),
                 data => fn(new SessionData { admin = (bool)((Dictionary)data)["admin"] }));
 
         public static void CacheSession()
@@ -32,10 +32,10 @@ namespace SudoNsb
             Reload();
         }
 
-        [JSImport("globalThis.localStorage.getItem")]
+        [JSImport("globalThis.sessionStorage.getItem")]
         private static partial string GetItem(string key);
 
-        [JSImport("globalThis.localStorage.setItem")]
+        [JSImport("globalThis.sessionStorage.setItem")]
         private static partial void SetItem(string key, string value);
 
         [JSImport("globalThis.location.reload")]

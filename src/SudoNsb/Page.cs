@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Html;
 using System.Linq;
+using System.Net;
 using System.Runtime.InteropServices.JavaScript;
 using jQueryApi;
 
@@ -22,7 +23,7 @@ namespace SudoNsb
 
     public static class MyCss
     {
-        static readonly HashSet<string> Added = new HashSet<string>();
+        static readonly HashSet<string> Added = new();
 
         public static void AddStyleOnce(string key, string css)
         {
@@ -49,8 +50,8 @@ namespace SudoNsb
         public static jQueryObject AsTable(List<Dictionary> list, TableOptions options)
         {
             var keys = list.SelectMany(d => d.Keys).Distinct().Except(options.skip).ToList();
-            var rows = list.Select(d => "<tr><td>" + string.Join("</td><td>", keys.Select(k => d[k])) + "</td></tr>");
-            return jQuery.FromHtml("<table><tr><th>" + string.Join("</th><th>", keys) + "</th></tr>" + string.Concat(rows) + "</table>");
+            var rows = list.Select(d => "<tr><td>" + string.Join("</td><td>", keys.Select(k => WebUtility.HtmlEncode(d[k] + ""))) + "</td></tr>");
+            return jQuery.FromHtml("<table><tr><th>" + string.Join("</th><th>", keys.Select(WebUtility.HtmlEncode)) + "</th></tr>" + string.Concat(rows) + "</table>");
         }
     }
 

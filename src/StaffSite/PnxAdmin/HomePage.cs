@@ -112,7 +112,7 @@ table.LogTable th, table.LogTable td {
         public static void AdminCopy(jQueryEvent e)
         {
             Surface.Spinner(true);
-            jQuery.GetJson("/files/pnx/App/site.build.php?cmd=copyToChildren&password=" + (BrowserUser.AdminPassword ?? "").EncodeUriComponent(), data =>
+            jQuery.Post("/files/pnx/App/site.build.php?cmd=copyToChildren", "password=" + (BrowserUser.AdminPassword ?? "").EncodeUriComponent(), data =>
             {
                 Surface.Spinner(false);
                 
@@ -126,7 +126,7 @@ table.LogTable th, table.LogTable td {
         public static void LoveCopy(jQueryEvent e)
         {
             Surface.Spinner(true);
-            jQuery.GetJson("/files/pnx/App/site.build.php?cmd=copyToLove&password=" + (BrowserUser.AdminPassword ?? "").EncodeUriComponent(), data =>
+            jQuery.Post("/files/pnx/App/site.build.php?cmd=copyToLove", "password=" + (BrowserUser.AdminPassword ?? "").EncodeUriComponent(), data =>
             {
                 Surface.Spinner(false);
 
