@@ -46,9 +46,6 @@ namespace jQueryApi
         [JSImport("globalThis.jQuery")]
         public static partial void OnDocumentReady([JSMarshalAs<JSType.Function>] Action fn);
 
-        [JSImport("globalThis.jQuery.getJSON")]
-        public static partial void GetJson(string url, [JSMarshalAs<JSType.Function<JSType.Object>>] Action<JSObject> fn);
-
         [JSImport("globalThis.jQuery.post")]
         public static partial void Post(string url, string data, [JSMarshalAs<JSType.Function<JSType.Object>>] Action<JSObject> fn);
     }
