@@ -1,4 +1,4 @@
-// Stands in for the site's PHP back end: answers each .php call in JSON and copies no sites.
+// Stands in for the site's PHP back end: serves the pages, answers each .php call in JSON, copies no sites.
 const http = require('http'), fs = require('fs');
 const { ADMIN_PASSWORD, PUBLISHED, PORT = 8080 } = process.env;
 const dirs = ['src/wwwroot', 'src/bin/Release/net10.0/wwwroot', 'node_modules/jquery/dist', 'node_modules/jquery-ui/dist'];

@@ -6,7 +6,7 @@ namespace SudoNsb
 {
     public class Await
     {
-        readonly Queue<Action<Await>> _steps = new();
+        readonly Queue<Action<Await>> _steps = new Queue<Action<Await>>();
 
         public object Result;
 

@@ -23,7 +23,7 @@ namespace SudoNsb
 
     public static class MyCss
     {
-        static readonly HashSet<string> Added = new();
+        static readonly HashSet<string> Added = new HashSet<string>();
 
         public static void AddStyleOnce(string key, string css)
         {

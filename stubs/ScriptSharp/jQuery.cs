@@ -1,4 +1,4 @@
-// Stands in for Script#'s jQueryApi import library.
+// Stands in for Script#'s jQueryApi import library, calling the page's jQuery.
 using System;
 using System.Runtime.InteropServices.JavaScript;
 
